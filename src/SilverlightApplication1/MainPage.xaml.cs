@@ -1,8 +1,6 @@
 using System.Windows.Ria;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using WebApplication1;
 
 namespace SilverlightApplication1

@@ -74,6 +74,10 @@ namespace System.Windows.Ria
         public void Load(EntityQuery query, Action<IList<Entity>, Exception> completed)
         {
             SynchronizationContext caller = SynchronizationContext.Current;
+            if (caller != null)
+            {
+                caller.OperationStarted();
+            }
             this.domainClient.Query(query, (results, error) =>
             {
                 SendOrPostCallback finish = state =>
@@ -87,6 +91,7 @@ namespace System.Windows.Ria
                 else
                 {
                     caller.Post(finish, null);
+                    caller.OperationCompleted();
                 }
             });
         }

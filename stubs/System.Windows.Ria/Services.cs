@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.ServiceModel;
+using System.Windows.Browser;
 
 namespace System.Windows.Ria.Services
 {
@@ -38,7 +39,7 @@ namespace System.Windows.Ria.Services
 
         internal override void Query(EntityQuery query, Action<IEnumerable<Entity>, Exception> completed)
         {
-            ChannelFactory<TContract> channelFactory = new ChannelFactory<TContract>(new BasicHttpBinding(), new EndpointAddress(this.serviceUri));
+            ChannelFactory<TContract> channelFactory = new ChannelFactory<TContract>(new BasicHttpBinding(), new EndpointAddress(this.serviceUri.IsAbsoluteUri ? this.serviceUri : new Uri(HtmlPage.Document.DocumentUri, this.serviceUri)));
             TContract channel = channelFactory.CreateChannel();
             MethodInfo begin = typeof(TContract).GetMethod("Begin" + query.QueryName);
             MethodInfo end = typeof(TContract).GetMethod("End" + query.QueryName);
