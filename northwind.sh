@@ -3,6 +3,7 @@
 #   ./northwind.sh test          build, start the database, run the tests
 #   ./northwind.sh db            start PostgreSQL with the northwind database
 #   ./northwind.sh web [SITE]    serve NorthwindDomainService at SITE (default http://localhost:8080/)
+#   ./northwind.sh client [PAGE] start the client as if from the page PAGE (default http://localhost:8080/)
 set -e
 cd "$(dirname "$0")"
 
@@ -42,6 +43,11 @@ case "$1" in
     web)
         dotnet build stubs/WebHost
         exec mono stubs/WebHost/bin/Debug/net48/WebHost.exe "${2:-http://localhost:8080/}"
+        ;;
+    client)
+        dotnet build src/SilverlightApplication1
+        bin=src/SilverlightApplication1/bin/Debug/net48
+        exec mono $bin/Silverlight.exe $bin/SilverlightApplication1.dll "${2:-http://localhost:8080/}"
         ;;
     *)
         sed -n '2,6p' "$0"

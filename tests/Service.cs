@@ -34,10 +34,7 @@ namespace Tests
                     Execute(connection, "INSERT INTO orders (orderid, customerid, shipname) VALUES (" + i + ", @id, @name)", i <= 12 ? "ALFKI" : "BONAP", "Ship " + i);
                 }
             }
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            this.Site = new Uri("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/");
-            listener.Stop();
+            this.Site = FreeAddress();
             this.host = WebHost.Program.Start(this.Site);
         }
 
@@ -46,6 +43,16 @@ namespace Tests
         public Uri ServiceUri
         {
             get { return new Uri(this.Site, "WebApplication1-NorthwindDomainService.svc"); }
+        }
+
+        // A loopback address that nothing listens at.
+        public static Uri FreeAddress()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return new Uri("http://127.0.0.1:" + port + "/");
         }
 
         public static Task<IList<Entity>> Load(DomainContext context, EntityQuery query)

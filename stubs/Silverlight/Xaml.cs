@@ -107,7 +107,7 @@ namespace System.Windows
         }
 
         // The presentation namespace is this runtime's; clr-namespace:N;assembly=A is assembly A's,
-        // and clr-namespace:N alone the application's assemblies, those in its folder.
+        // and clr-namespace:N alone the application's assemblies, those in the plug-in's folder.
         private static Type Resolve(XName name)
         {
             if (name.NamespaceName == Presentation)
@@ -120,8 +120,7 @@ namespace System.Windows
             {
                 return Assembly.Load(parts[1].Substring("assembly=".Length)).GetType(fullName, true);
             }
-            string folder = Path.GetDirectoryName(Application.Current.GetType().Assembly.Location);
-            return Directory.GetFiles(folder, "*.dll").Select(file => Assembly.LoadFrom(file).GetType(fullName)).First(t => t != null);
+            return Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Select(file => Assembly.LoadFrom(file).GetType(fullName)).First(t => t != null);
         }
     }
 }
