@@ -41,11 +41,11 @@ case "$1" in
         start_db
         ;;
     web)
-        dotnet build stubs/WebHost
+        dotnet build stubs/WebHost >&2
         exec mono stubs/WebHost/bin/Debug/net48/WebHost.exe "${2:-http://localhost:8080/}"
         ;;
     client)
-        dotnet build src/SilverlightApplication1
+        dotnet build src/SilverlightApplication1 >&2
         bin=src/SilverlightApplication1/bin/Debug/net48
         exec mono $bin/Silverlight.exe $bin/SilverlightApplication1.dll "${2:-http://localhost:8080/}"
         ;;

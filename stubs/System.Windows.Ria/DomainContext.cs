@@ -70,7 +70,8 @@ namespace System.Windows.Ria
         }
 
         // Loads the query's results into the entity sets, then calls completed with the loaded
-        // instances, or with the error, on the caller's SynchronizationContext where it has one.
+        // instances, or with the error, on the caller's SynchronizationContext where it has one;
+        // that context counts the load as an outstanding operation until then.
         public void Load(EntityQuery query, Action<IList<Entity>, Exception> completed)
         {
             SynchronizationContext caller = SynchronizationContext.Current;
