@@ -76,6 +76,7 @@ namespace System.Windows.Ria.Services
             }
             catch (TargetInvocationException e)
             {
+                channelFactory.Abort();
                 completed(null, e.InnerException);
             }
         }
